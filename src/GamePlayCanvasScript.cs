@@ -275,9 +275,9 @@ public class GamePlayCanvasScript : MonoBehaviour {
 		// pass is raised to mission_no + 1 only when this mission is not below it. For example,
 		// finishing mission 3 with pass 3 stores 4, while replaying mission 1 leaves pass
 		// unchanged.
-		int passed = PlayerPrefs.GetInt("pass");
-		Debug.Log ("levelpassed " + passed + " current mission " + mission_no);
-		if (mission_no <  passed)
+		levelpassed = PlayerPrefs.GetInt("pass");
+		Debug.Log ("levelpassed " + levelpassed + " current mission " + mission_no);
+		if (mission_no <  levelpassed)
 		{
 			levellesscheck = true;
 		}

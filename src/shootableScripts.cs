@@ -143,10 +143,12 @@ public class shootableScripts : MonoBehaviour
 	}
 	public void delayScoreAddgun()
 	{
-
+		PlayerPrefs.SetFloat("cash", (PlayerPrefs.GetFloat("cash") + propsBlastScore));
+		PlayerPrefs.Save();
 	}
 	public void delayScoreAddkick()
 	{
-
+		PlayerPrefs.SetFloat("cash", (PlayerPrefs.GetFloat("cash") + propskickScore));
+		PlayerPrefs.Save();
 	}
 }
