@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Loads the example's scenes on the stand-in and drives them as the host does.</summary>
+public static class Game
+{
+    public static void Load(int scene, params (string key, object value)[] prefs)
+    {
+        EngineHost.Reset();
+        foreach (var (key, value) in prefs)
+        {
+            if (value is int i)
+                PlayerPrefs.SetInt(key, i);
+            else
+                PlayerPrefs.SetFloat(key, Convert.ToSingle(value));
+        }
+        Scenes.Register();
+        EngineHost.LoadScene(scene);
+        Run(0.02f);
+    }
+
+    public static void Run(float seconds)
+    {
+        for (int frame = 0; frame < Math.Round(seconds / 0.02f); frame++)
+            EngineHost.Step(0.02f);
+    }
+
+    public static GameObject Find(string nameOrPath) => Host.Find(nameOrPath, true);
+
+    public static bool Shown(string nameOrPath) => Host.Find(nameOrPath) != null;
+
+    /// <summary>What the action and the frames after it print.</summary>
+    public static string Printed(Action action, float seconds = 0.02f)
+    {
+        var printed = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(printed);
+        try
+        {
+            action();
+            Run(seconds);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return printed.ToString();
+    }
+}
