@@ -8,9 +8,9 @@ using UnityEngine;
 
 public static class Host
 {
-    /// <summary>The object of that name or path, active ones only unless asked.</summary>
+    /// <summary>The object of that name or path (or end of a path), active ones only unless asked.</summary>
     public static GameObject Find(string nameOrPath, bool includeInactive = false) =>
-        EngineHost.Objects.FirstOrDefault(o => (includeInactive || o.activeInHierarchy) && (o.name == nameOrPath || Path(o) == nameOrPath));
+        EngineHost.Objects.FirstOrDefault(o => (includeInactive || o.activeInHierarchy) && ("/" + Path(o)).EndsWith("/" + nameOrPath));
 
     public static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 

@@ -38,7 +38,7 @@ public static class Program
                     default: throw new ArgumentException("unknown event " + words[0]);
                 }
             }
-            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+            catch (Exception e)
             {
                 Console.WriteLine("! " + e.Message);
             }

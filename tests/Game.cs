@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -32,6 +33,10 @@ public static class Game
     public static GameObject Find(string nameOrPath) => Host.Find(nameOrPath, true);
 
     public static bool Shown(string nameOrPath) => Host.Find(nameOrPath) != null;
+
+    public static string Text(string nameOrPath) => Find(nameOrPath).GetComponent<Text>().text;
+
+    public static void Call(string target, string arg = null) => Host.Call(target, arg);
 
     /// <summary>What the action and the frames after it print.</summary>
     public static string Printed(Action action, float seconds = 0.02f)
