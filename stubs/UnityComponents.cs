@@ -8,9 +8,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 
     [AttributeUsage(AttributeTargets.Field)]

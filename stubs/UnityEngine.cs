@@ -151,7 +151,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 

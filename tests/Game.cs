@@ -38,8 +38,8 @@ public static class Game
 
     public static void Call(string target, string arg = null) => Host.Call(target, arg);
 
-    /// <summary>What the action and the frames after it print.</summary>
-    public static string Printed(Action action, float seconds = 0.02f)
+    /// <summary>What the action prints.</summary>
+    public static string Printed(Action action)
     {
         var printed = new StringWriter();
         var console = Console.Out;
@@ -47,7 +47,6 @@ public static class Game
         try
         {
             action();
-            Run(seconds);
         }
         finally
         {
