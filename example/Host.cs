@@ -12,16 +12,19 @@ public static class Host
     public static GameObject Find(string nameOrPath, bool includeInactive = false) =>
         EngineHost.Objects.FirstOrDefault(o => (includeInactive || o.activeInHierarchy) && ("/" + Path(o)).EndsWith("/" + nameOrPath));
 
+    static GameObject Active(string nameOrPath) => Find(nameOrPath) ?? throw new ArgumentException("no active object " + nameOrPath);
+
     public static string Path(GameObject go) => go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
 
     /// <summary>"Object.method": calls the public method on the active object itself or on one of its components.</summary>
     public static void Call(string target, string arg = null)
     {
         int dot = target.LastIndexOf('.');
-        var go = Find(target.Substring(0, dot)) ?? throw new ArgumentException("no active object " + target.Substring(0, dot));
+        var go = Active(target.Substring(0, dot));
+        string methodName = target.Substring(dot + 1);
         foreach (var receiver in go.GetComponents<Component>().Prepend<object>(go))
         {
-            var method = receiver.GetType().GetMethods().FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
+            var method = receiver.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (method == null)
                 continue;
             try
@@ -38,14 +41,14 @@ public static class Host
     }
 
     static object Argument(string arg, Type type) =>
-        typeof(Component).IsAssignableFrom(type) ? (Find(arg) ?? throw new ArgumentException("no active object " + arg)).GetComponent(type)
+        typeof(Component).IsAssignableFrom(type) ? Active(arg).GetComponent(type)
         : Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
 
     /// <summary>A collision of the object with one of that tag, such as a bullet or the player.</summary>
-    public static void Hit(string target, string tag) => Find(target).SendMessage("OnCollisionEnter", new Collision(Other(tag)));
+    public static void Hit(string target, string tag) => Active(target).SendMessage("OnCollisionEnter", new Collision(Other(tag)));
 
     /// <summary>An object of that tag entering the object's trigger.</summary>
-    public static void Enter(string target, string tag) => Find(target).SendMessage("OnTriggerEnter", Other(tag).AddComponent<Collider>());
+    public static void Enter(string target, string tag) => Active(target).SendMessage("OnTriggerEnter", Other(tag).AddComponent<Collider>());
 
     static GameObject Other(string tag)
     {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const float FrameTime = 0.02f;
+    public const float FrameTime = 0.02f;
 
     public static void Main()
     {

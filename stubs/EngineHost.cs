@@ -32,7 +32,6 @@ namespace UnityEngine
         public static void Reset(string prefsFile = null)
         {
             Unload();
-            objects.Clear();
             Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
@@ -53,8 +52,8 @@ namespace UnityEngine
             building = true;
             try { scenes[buildIndex](); }
             finally { building = false; }
-            foreach (var go in objects.ToList())
-                Wake(go);
+            foreach (var root in objects.Where(o => o.transform.parent == null).ToList())
+                Wake(root);
         }
 
         /// <summary>A GameObject kept outside the scene, such as a prefab: it gets no messages.</summary>

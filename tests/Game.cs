@@ -26,8 +26,8 @@ public static class Game
 
     public static void Run(float seconds)
     {
-        for (int frame = 0; frame < Math.Round(seconds / 0.02f); frame++)
-            EngineHost.Step(0.02f);
+        for (int frame = 0; frame < Math.Round(seconds / Program.FrameTime); frame++)
+            EngineHost.Step(Program.FrameTime);
     }
 
     public static GameObject Find(string nameOrPath) => Host.Find(nameOrPath, true);
