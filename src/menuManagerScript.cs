@@ -181,8 +181,8 @@ public class menuManagerScript : MonoBehaviour
 
 
          // "pass" is 0 when missing. The unlock loop below uses <=, so pass = n unlocks
-         // M[0]..M[n], for example pass 3 unlocks four buttons, and M needs at least pass + 1
-         // entries.
+         // M[0]..M[n], for example pass 3 unlocks four buttons; pass 10, stored after the last
+         // mission, unlocks all ten.
          levelpassed = PlayerPrefs.GetInt("pass");
       
         // A stored health of exactly 0 is treated like a missing key and reset to 500.
@@ -277,7 +277,7 @@ public class menuManagerScript : MonoBehaviour
         {
             mission10stars[i].SetActive(true);
         }
-        for (int i = 0; i <= levelpassed; i++)
+        for (int i = 0; i <= levelpassed && i < M.Length; i++)
         {
             // Every mission button needs a child named "LockImg" with an Image; a missing child
             // throws here.
@@ -400,46 +400,46 @@ public class menuManagerScript : MonoBehaviour
 
    
     /// <summary>
-    /// The step repeats once per entry in cars. Going up, 3 wraps to 0; going down, -1 wraps to 2.
-    /// Any other side value leaves the index unchanged.
+    /// Hides every car, steps the index one car up (side 1) or down (side -1), held at the first and
+    /// last car by the clamps below, and shows that car. Any other side value leaves the index
+    /// unchanged.
     /// </summary>
     public void changeCar(int side)
     {
 
         for (var i = 0; i < cars.Length; i++)
         {
+            cars[i].SetActive(false);
+        }
 
-          
-            if (side == 1)
+        if (side == 1)
+        {
+            if (currentcarnumber <= 2)
             {
-                if (currentcarnumber <= 2)
-                {
-                    currentcarnumber++;
-
-                }
-                else
-                {
-                    currentcarnumber = 0;
-
-                }
+                currentcarnumber++;
 
             }
-            if (side == -1)
+            else
             {
+                currentcarnumber = 0;
 
-
-                if (currentcarnumber >= 0)
-                {
-                    currentcarnumber--;
-
-                }
-                else
-                {
-                    currentcarnumber = 2;
-
-                }
             }
 
+        }
+        if (side == -1)
+        {
+
+
+            if (currentcarnumber >= 0)
+            {
+                currentcarnumber--;
+
+            }
+            else
+            {
+                currentcarnumber = 2;
+
+            }
         }
 
         // These clamps pull a 3 back to 2 and a -1 back to 0, so the index below stays within 0..2

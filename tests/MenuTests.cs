@@ -23,6 +23,9 @@ public class MenuTests
         Assert.Equal(new[] { true, true, false }, new[] { "Star1", "Star2", "Star3" }.Select(s => Find("M1/" + s).activeSelf));
         var unlocked = Enumerable.Range(0, 10).Select(i => !Find("M" + i + "/LockImg").GetComponent<Image>().enabled && Find("M" + i).GetComponent<Button>().interactable);
         Assert.Equal(new[] { true, true, true, true, false, false, false, false, false, false }, unlocked);
+        string afterLastMission = Printed(() => Load(0, ("pass", 10)));
+        Assert.DoesNotContain("Exception", afterLastMission);
+        Assert.Contains("showAdmobBanner", afterLastMission);
     }
 
     [Fact]
@@ -97,18 +100,16 @@ public class MenuTests
     }
 
     [Fact]
-    public void CarSelectionStepsThroughTheCarsAndLeadsToMissions()
+    public void CarSelectionStepsToTheNeighbouringCarAndLeadsToMissions()
     {
         Load(0);
-        var reached = new System.Collections.Generic.List<int>();
-        for (int step = 0; step < 3; step++)
+        foreach (var (side, car) in new[] { (1, 1), (1, 2), (1, 2), (-1, 1), (-1, 0), (-1, 0) })
         {
-            Call("menuManager.changeCar", "1");
+            Call("menuManager.changeCar", side.ToString());
             Call("menuManager.selectcar");
-            reached.Add(PlayerPrefs.GetInt("CarNo"));
-            Assert.True(Shown("car" + reached.Last()));
+            Assert.Equal(car, PlayerPrefs.GetInt("CarNo"));
+            Assert.Equal(new[] { "car" + car }, new[] { "car0", "car1", "car2" }.Where(Shown));
         }
-        Assert.Equal(new[] { 0, 1, 2 }, reached.OrderBy(car => car));
         Assert.True(Shown("cutScene2Cam") && !Shown("cutScene1Cam") && Shown("levelSelectionPanel"));
         Call("menuManager.backfromlevelpanel");
         Assert.True(Shown("CarSelectionPanel") && !Shown("levelSelectionPanel"));
