@@ -886,44 +886,44 @@ public void setSoundMute(int value)
     /// </summary>
     public void openObjectivePanel()
     {
-        int sceneNOW = PlayerPrefs.GetInt("Missons");
-        if (sceneNOW == 0)
+        int mission_no = PlayerPrefs.GetInt("Missons");
+        if (mission_no == 0)
         {
             ObjectiveText.text = "YOUR CITY IS UNDER ATTACK BY CRIMINAL MAFIA YOUR OBJECTIVE IS KILL THE CRIMINAL RUNING AWAY WITH PACKAGE AND COLLECT THAT PACKAGE  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 1)
+        if (mission_no == 1)
         {
             ObjectiveText.text = "YOUR CITY IS UNDER ATTACK BY CRIMINAL MAFIA YOUR OBJECTIVE IS DESTROY THE VEHICAL TRUCK BEFORE THE GET INTO THAT TRUCK  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 2)
+        if (mission_no == 2)
         {
             ObjectiveText.text = "THE CRIMINAL MAFIA IS HOLDING A HOSTAGE YOU HAVE TO SAVE THE HOSTAGE REMEMBER IF YOU CROSS THE LINE THEY KILL THE HOSTAGE  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 3)
+        if (mission_no == 3)
         {
             ObjectiveText.text = "THE CRIMINAL MAFIA ROBOTS IS RUNNING AWAY WITH EARTHS VALUEABLE ASSETS YOU HAVE TO DESTROY THAT ROBOTS AND TAKE THAT ASSETS BACK \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 4)
+        if (mission_no == 4)
         {
             ObjectiveText.text = "THIS TIME CRIMINAL MAFIA IS HOLDING TWO HOSTAGES AND THEY HAVE A ROBOT YOU HAVE TO SAVE THE HOSTAGE BY KILLING ALL OF THEM AND ROBOT REMEMBER IF YOU CROSS THE LINE THEY KILL THE HOSTAGE  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 5)
+        if (mission_no == 5)
         {
             ObjectiveText.text = "THIS TIME CRIMINAL MAFIA COME UP WITH A BIG FORCE YOU HAVE TO KILL THEIR BOSS BEFORE THE GET INTO THAT TRUCK  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 6)
+        if (mission_no == 6)
         {
             ObjectiveText.text = "THIS TIME CRIMINAL MAFIA COME UP WITH ROBOT AS THEIR BOSS YOU HAVE TO KILL THAT ROBOT BEFORE THE GET INTO THAT TRUCK  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 7)
+        if (mission_no == 7)
         {
             ObjectiveText.text = "YOUR CITY IS UNDER ATTACK BY MICHINES YOUR OBJECTIVE IS DESTROY THE DESTROY 2 ROBORTS BEFORE THE GET INTO THAT TRUCK  \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 8)
+        if (mission_no == 8)
         {
             ObjectiveText.text = "THE ROBOTS ARE RUNNING AWAY WITH EARTHS VALUEABLE ASSETS YOU HAVE TO DESTROY BOTH ROBOTS AND TAKE THAT ASSETS BACK \n\nTAP TO PLAY ";
         }
-        if (sceneNOW == 9)
+        if (mission_no == 9)
         {
             ObjectiveText.text = "YOUR CITY IS UNDER ATTACK BY MICHINES YOUR OBJECTIVE IS DESTROY THE DESTROY 3 ROBORTS BEFORE THE GET INTO THAT TRUCK  \n\nTAP TO PLAY ";
         }
