@@ -173,13 +173,13 @@ public class GamePlayCanvasScript : MonoBehaviour {
     {
     }
     /// <summary>
-    /// Maps CalcutaleScore to stars and cash. Above 0.6 gives 3 stars and 800, above 0.4 gives 2
+    /// Maps CalculateScore to stars and cash. Above 0.6 gives 3 stars and 800, above 0.4 gives 2
     /// and 500, above 0.1 gives 1 and 200, otherwise 1 and 120. For example, 0.5 gives 2 stars and
     /// adds 500 to cash.
     /// </summary>
     public void GiveStars()
     {
-        Tscore = gameManager.GetComponent<ScoreManagerScript>().CalcutaleScore();
+        Tscore = gameManager.GetComponent<ScoreManagerScript>().CalculateScore();
         if (Tscore > 0.1)
         {
             starsC = 1;

@@ -14,7 +14,7 @@ public class ScoreManagerScript : MonoBehaviour
 	/// <summary>
 	/// The share of hits among hits and mistakes, from 0 to 1; 0 when there are none.
 	/// </summary>
-	public float CalcutaleScore ()
+	public float CalculateScore ()
 	{
 		int mistakes = Globle.wrongblinkercount + Globle.breakingSignalscount + Globle.seatbeltnotActivecount;
 		if (Globle.hitcount + mistakes == 0)
