@@ -6,5 +6,5 @@ using UnityEngine;
 public enum AdNetworkQueueType
 {
 	RoundRobin = 1,
-	Priority = (2)
+	Priority = 2
 }

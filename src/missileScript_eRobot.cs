@@ -28,7 +28,7 @@ public class missileScript_eRobot : MonoBehaviour
 	public void fire()
 	{
 		Debug.Log("before fire");
-		GameObject missile = Instantiate(missilePrefab, transform.position, transform.rotation) as GameObject;
+		GameObject missile = Instantiate(missilePrefab, transform.position, transform.rotation);
 		mussel.gameObject.SetActive(true);
 		Invoke("invokemusseloff",0.05f);
 
